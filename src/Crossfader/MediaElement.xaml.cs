@@ -91,7 +91,7 @@ namespace Crossfader
 
         /// <summary>
         /// Scans channels from 0 upward and takes the first free one, marking it busy before
-        /// playing. When it passes the last index it wraps back to 0 and keeps scanning.
+        /// playing. When it passes the last index every channel is busy, and the sound is not played.
         /// </summary>
         public void SetSource(string NewUri)
         {
@@ -113,8 +113,8 @@ namespace Crossfader
                 }
                 else
                 {
-                    // Wrapping back to 0 restarts the scan instead of leaving the loop.
-                    i = 0;
+                    // Every channel is busy, so the scan ends here.
+                    i = -1;
                 }
             }
         }

@@ -66,6 +66,7 @@ namespace Simon
             // Briefly shows the best score. TopScoresTimer_Completed then restores the current
             // one.
             FormatScoreBoard(int.Parse(TopScore));
+            TopScoresTimer.Begin();
         }
 
         private void TopScoresTimer_Completed(object sender, EventArgs e)
