@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace System.Windows
