@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void RightPadScoresAndReplaysLongerSequenceWrongPadFails()
+        public void RightPadScoresAndReplaysLongerSequenceWrongPadEndsGame()
         {
             List<int> Sequence = Tones(Click("NewBtn"));
             List<int> Played = Repeat(Sequence);
@@ -67,7 +67,12 @@ namespace Tests
             Assert.Equal(Sequence[0], Played[1]);
             string Text = Click(Pads[Played[1] % 4 + 1]);
             Assert.Contains("SimonSounds plays Audio/Fail.mp3", Text);
+            Assert.DoesNotContain("tone", Text.Substring(Text.IndexOf("Fail.mp3")));
             Assert.Contains("ActiveScoreCount shows 01", Text);
+            // The game has ended, so the sequence scores no more, and a new game missed at once shows 00.
+            Assert.Single(Repeat(Played.Skip(1).ToList()));
+            Sequence = Tones(Click("NewBtn"));
+            Assert.Contains("ActiveScoreCount shows 00", Click(Pads[Sequence[0] % 4 + 1]));
         }
 
         [Fact]

@@ -91,6 +91,7 @@ namespace Simon
         {
             CurrentPosition = 0;
             PlayerPosition = 0;
+            CurrentScore = "00";
             CurrentGame = new List<int>();
             CurrentPlayer = new List<int>();
             // The first round starts with one random pad. ButtonByIndex both records it and plays
@@ -129,6 +130,8 @@ namespace Simon
                     PlaySound("Audio/Fail.mp3");
                     FormatScoreBoard(int.Parse(CurrentScore));
                     NewBtnPressed.Begin();
+                    // The game ends here: presses are ignored until New starts another.
+                    CurrentGame = new List<int>();
                 }
                 else
                 {
@@ -196,29 +199,29 @@ namespace Simon
             GreenBtnPressed.Begin();
             // The pad ids here must match ButtonFireAnimation: green 1, red 2, yellow 3, blue 4.
             // Blue is 4 and yellow is 3 even though the handlers are listed in a different order.
-            CheckButtonPress(1);
             PlaySound("Audio/tone1.mp3");
+            CheckButtonPress(1);
         }
 
         private void Red_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             RedBtnPressed.Begin();
-            CheckButtonPress(2);
             PlaySound("Audio/tone2.mp3");
+            CheckButtonPress(2);
         }
 
         private void BlueBtn_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             BlueBtnPressed.Begin();
-            CheckButtonPress(4);
             PlaySound("Audio/tone4.mp3");
+            CheckButtonPress(4);
         }
 
         private void YellowBtn_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             YellowBtnPressed.Begin();
-            CheckButtonPress(3);
             PlaySound("Audio/tone3.mp3");
+            CheckButtonPress(3);
         }
 
         /// <summary>
