@@ -14,7 +14,7 @@ namespace Tests
             Player.Source = "Audio/tone1.mp3";
             Player.Source = "Audio/tone2.mp3";
             Player.Source = "Audio/tone3.mp3";
-            Assert.Equal("Clannel1Base plays Audio/tone1.mp3\nClannel2Base plays Audio/tone2.mp3\nClannel3Base plays Audio/tone3.mp3\n", TakeOutput());
+            Assert.Equal("Channel1Base plays Audio/tone1.mp3\nChannel2Base plays Audio/tone2.mp3\nChannel3Base plays Audio/tone3.mp3\n", TakeOutput());
         }
 
         [Theory]
@@ -26,7 +26,7 @@ namespace Tests
             StandIn.Run();
             TakeOutput();
             Player.Source = "Audio/tone2.mp3";
-            Assert.Equal("Clannel1Base plays Audio/tone2.mp3\n", TakeOutput());
+            Assert.Equal("Channel1Base plays Audio/tone2.mp3\n", TakeOutput());
         }
 
         [Fact]

@@ -31,11 +31,11 @@ namespace Crossfader
             InitializeComponent();
             // The order here fixes the channel indices. Each channel's Tag must parse to the same
             // index, because the MediaEnded and MediaFailed handlers use it to free the slot.
-            ChannelCollection.Add(Clannel1Base);
-            ChannelCollection.Add(Clannel2Base);
-            ChannelCollection.Add(Clannel3Base);
-            ChannelCollection.Add(Clannel4Base);
-            ChannelCollection.Add(Clannel5Base);
+            ChannelCollection.Add(Channel1Base);
+            ChannelCollection.Add(Channel2Base);
+            ChannelCollection.Add(Channel3Base);
+            ChannelCollection.Add(Channel4Base);
+            ChannelCollection.Add(Channel5Base);
             // There is one busy flag per channel, and all start free. ChannelCollectionCount must
             // equal the number of channels added above.
             for (int i = 0; i < ChannelCollectionCount; i++)
@@ -119,12 +119,12 @@ namespace Crossfader
             }
         }
 
-        private void SetSource(string NewUri, System.Windows.Controls.MediaElement ClannelBase)
+        private void SetSource(string NewUri, System.Windows.Controls.MediaElement ChannelBase)
         {
             Uri soundPath = new Uri(NewUri, UriKind.Relative);
-            ClannelBase.Source = soundPath;
-            ClannelBase.AutoPlay = true;
-            ClannelBase.Play();
+            ChannelBase.Source = soundPath;
+            ChannelBase.AutoPlay = true;
+            ChannelBase.Play();
         }
 
         #endregion
@@ -134,22 +134,22 @@ namespace Crossfader
         /// <summary>
         /// A failed load frees the channel as well. Otherwise that slot would stay busy for good.
         /// </summary>
-        private void ClannelBase_MediaFailed(object sender, System.Windows.ExceptionRoutedEventArgs e)
+        private void ChannelBase_MediaFailed(object sender, System.Windows.ExceptionRoutedEventArgs e)
         {
-            System.Windows.Controls.MediaElement FailedClannelBase = (System.Windows.Controls.MediaElement)sender;
+            System.Windows.Controls.MediaElement FailedChannelBase = (System.Windows.Controls.MediaElement)sender;
             // Tag must be a string holding an integer from 0 to 4, or the parse or the index will
             // throw.
-            string Clannel = (string)FailedClannelBase.Tag;
-            int Chanel = int.Parse(Clannel);
-            IsChannelBusy[Chanel] = false;
+            string ChannelTag = (string)FailedChannelBase.Tag;
+            int Channel = int.Parse(ChannelTag);
+            IsChannelBusy[Channel] = false;
         }
 
-        private void ClannelBase_MediaEnded(object sender, RoutedEventArgs e)
+        private void ChannelBase_MediaEnded(object sender, RoutedEventArgs e)
         {
-            System.Windows.Controls.MediaElement FinishedClannelBase = (System.Windows.Controls.MediaElement)sender;
-            string Clannel = (string)FinishedClannelBase.Tag;
-            int Chanel = int.Parse(Clannel);
-            IsChannelBusy[Chanel] = false;
+            System.Windows.Controls.MediaElement FinishedChannelBase = (System.Windows.Controls.MediaElement)sender;
+            string ChannelTag = (string)FinishedChannelBase.Tag;
+            int Channel = int.Parse(ChannelTag);
+            IsChannelBusy[Channel] = false;
         }
 
         /// <summary>
