@@ -52,7 +52,7 @@ namespace Simon
         {
             PlaySound("Audio/SmallBtnClick.mp3");
             PrefsBtnPressed.Begin();
-            SilverligthFX1.ExecuteFlip();
+            SilverlightFX1.ExecuteFlip();
         }
 
         private void PrefsStateTimer_Completed(object sender, EventArgs e)

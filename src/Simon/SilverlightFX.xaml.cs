@@ -5,9 +5,9 @@ namespace Simon
     /// <summary>
     /// Holds content and can turn it over.
     /// </summary>
-    public partial class SilverligthFX : ContentControl
+    public partial class SilverlightFX : ContentControl
     {
-        public SilverligthFX()
+        public SilverlightFX()
         {
             InitializeComponent();
         }
