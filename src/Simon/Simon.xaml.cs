@@ -99,20 +99,20 @@ namespace Simon
             ButtonByIndex(RandomNumber(1, 5));
         }
 
-        private void ButtonByIndex(int Indexer)
+        private void ButtonByIndex(int BtnIndex)
         {
-            CurrentGame.Add(Indexer);
+            CurrentGame.Add(BtnIndex);
             // CurrentPosition counts steps already shown. After one added step it is 1, equal to
             // the count, so no replay follows.
             CurrentPosition++;
             PlayerPosition = 0;
-            ButtonFireAnimation(Indexer);
+            ButtonFireAnimation(BtnIndex);
         }
 
         private void Sound_MediaEnded(object sender, RoutedEventArgs e)
         {
             ((MediaElement)sender).Stop();
-            ((MediaElement)sender).Position = new TimeSpan(0);
+            ((MediaElement)sender).Position = TimeSpan.Zero;
         }
 
         private void CheckButtonPress(int PressButId)
